@@ -2,6 +2,7 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 /// <summary>
 /// Builds the scene at start: grouping objects, the character, three colour circles, one monster
