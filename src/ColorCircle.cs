@@ -7,6 +7,15 @@ using UnityEngine;
 [Serializable]
 public class ColorCircle : MonoBehaviour
 {
+    public virtual void init(int color)
+    {
+        // 0, 1 and 2 are blue, red and yellow, the order of CharacterModel's flags; it reads the colour word in the name.
+        name = new string[] { "Blue", "Red", "Yellow" }[color];
+        renderer.material.color = new Color[] { new Color((float)0, (float)0, (float)1), new Color((float)1, (float)0, (float)0), new Color((float)1, (float)1, (float)0) }[color];
+        // In a row 3 units apart, 2 units ahead of the character's start, so each is picked up only by walking into it.
+        transform.position = new Vector3((float)(3 * color), (float)2, (float)0);
+    }
+
     public virtual void Update()
     {
     }

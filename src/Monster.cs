@@ -19,6 +19,18 @@ public class Monster : MonoBehaviour
 
     public float turnSpeed;
 
+    public virtual void init(Character c)
+    {
+        hero = c;
+        // The model is a quad, a child of the monster centred on it; only the model turns.
+        model = ((MonsterModel)GameObject.CreatePrimitive(PrimitiveType.Quad).AddComponent("MonsterModel"));
+        model.transform.parent = transform;
+        model.transform.position = transform.position;
+        // At these speeds circlingBehaviour(2) settles into an orbit close to 2 units round a still hero.
+        moveSpeed = (float)2;
+        turnSpeed = (float)180;
+    }
+
     public virtual void move()
     {
         this.move((float)1);

@@ -8,4 +8,12 @@ using UnityEngine;
 public class TileFloorModel : MonoBehaviour
 {
     public Tile owner;
+
+    public virtual void init(Tile t)
+    {
+        // Linked back to its tile, and made its child centred on it.
+        owner = t;
+        transform.parent = t.transform;
+        transform.position = t.transform.position;
+    }
 }
