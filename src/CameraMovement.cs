@@ -35,7 +35,7 @@ public class CameraMovement : MonoBehaviour
     {
         // The camera starts at z = -10 so it looks down on the z = 0 plane where everything is
         // placed; its x/y then drift with the player rather than being locked to it.
-        transform.position = new Vector3((float)0, (float)0, (float)(-10));
+        transform.position = new Vector3(0, 0, -10);
         // Requires this object to be a child of the GameManager object; with no parent or no
         // GameManager this throws.
         Manager = (GameManager)transform.parent.GetComponent(typeof(GameManager));
@@ -54,10 +54,10 @@ public class CameraMovement : MonoBehaviour
             // Turn rate is 160 degrees per second times speed, matching CharacterModel so both
             // stay aligned.
             if (rotateR)
-                gameObject.transform.Rotate(new Vector3((float)0, (float)0, Time.deltaTime * 160 * speed));
+                gameObject.transform.Rotate(new Vector3(0, 0, Time.deltaTime * 160 * speed));
 
             if (rotateL)
-                gameObject.transform.Rotate(new Vector3((float)0, (float)0, -Time.deltaTime * 160 * speed));
+                gameObject.transform.Rotate(new Vector3(0, 0, -Time.deltaTime * 160 * speed));
 
             if (moveN)
                 gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);

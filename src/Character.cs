@@ -16,11 +16,11 @@ public class Character : MonoBehaviour
         modelObject.collider.enabled = false;
         model = ((CharacterModel)modelObject.AddComponent("CharacterModel"));
         BoxCollider box = ((BoxCollider)modelObject.AddComponent("BoxCollider"));
-        box.size = new Vector3((float)1, (float)1, (float)1);
+        box.size = new Vector3(1, 1, 1);
         box.isTrigger = true;
         ((Rigidbody)modelObject.AddComponent("Rigidbody")).isKinematic = true;
         // White is the tint that the dash restores.
-        model.renderer.material.color = new Color((float)1, (float)1, (float)1);
+        model.renderer.material.color = new Color(1, 1, 1);
         model.Manager = m;
         model.transform.parent = transform;
         model.transform.position = transform.position;

@@ -63,7 +63,7 @@ public class CharacterModel : MonoBehaviour
             {
                 rolling = false;
                 // Restores the white tint set aside when the dash started.
-                renderer.material.color = new Color((float)1, (float)1, (float)1);
+                renderer.material.color = new Color(1, 1, 1);
                 RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
                 {
                     typeof(CameraMovement)
@@ -182,7 +182,7 @@ public class CharacterModel : MonoBehaviour
         if (Input.GetKeyDown("space") && blue)
         {
             // Greys the character for the duration of the dash.
-            renderer.material.color = new Color((float)0.5f, (float)0.5f, (float)0.5f);
+            renderer.material.color = new Color(0.5f, 0.5f, 0.5f);
             speed = 10;
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
@@ -200,10 +200,10 @@ public class CharacterModel : MonoBehaviour
         if (!rolling)
         {
             if (rotateR)
-                transform.Rotate(new Vector3((float)0, (float)0, Time.deltaTime * 160 * speed));
+                transform.Rotate(new Vector3(0, 0, Time.deltaTime * 160 * speed));
 
             if (rotateL)
-                transform.Rotate(new Vector3((float)0, (float)0, -Time.deltaTime * 160 * speed));
+                transform.Rotate(new Vector3(0, 0, -Time.deltaTime * 160 * speed));
 
             if (moveN)
                 transform.Translate(Vector3.up * Time.deltaTime * speed);

@@ -42,11 +42,11 @@ public class GameManager : MonoBehaviour
         colorFolder = new GameObject();
         colorFolder.name = "Color Circles";
         // The character is added first because addMonster and addWeapon take it.
-        addCharacter((float)0, (float)0);
-        addCircle((int)0);
-        addCircle((int)1);
-        addCircle((int)2);
-        addMonster((float)4, (float)3, character);
+        addCharacter(0, 0);
+        addCircle(0);
+        addCircle(1);
+        addCircle(2);
+        addMonster(4, 3, character);
         addWeapon(character);
     }
 
@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour
         // rename breaks this only at runtime.
         Component scriptRef = go.AddComponent("Character");
         scriptRef.transform.parent = characterFolder.transform;
-        scriptRef.transform.position = new Vector3(x, y, (float)0);
+        scriptRef.transform.position = new Vector3(x, y, 0);
         UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
         {
             this
@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
         GameObject go = new GameObject();
         Component scriptRef = go.AddComponent("Monster");
         scriptRef.transform.parent = monsterFolder.transform;
-        scriptRef.transform.position = new Vector3(x, y, (float)0);
+        scriptRef.transform.position = new Vector3(x, y, 0);
         UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
         {
             c
@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour
     {
         GameObject go = new GameObject();
         Component scriptRef = go.AddComponent("Tile");
-        scriptRef.transform.position = new Vector3(x, y, (float)0);
+        scriptRef.transform.position = new Vector3(x, y, 0);
         UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
         {
             t

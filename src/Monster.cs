@@ -27,13 +27,13 @@ public class Monster : MonoBehaviour
         model.transform.parent = transform;
         model.transform.position = transform.position;
         // At these speeds circlingBehaviour(2) settles into an orbit close to 2 units round a still hero.
-        moveSpeed = (float)2;
-        turnSpeed = (float)180;
+        moveSpeed = 2;
+        turnSpeed = 180;
     }
 
     public virtual void move()
     {
-        this.move((float)1);
+        this.move(1);
     }
 
     public virtual void move(float multiplier)
@@ -44,52 +44,52 @@ public class Monster : MonoBehaviour
 
     public virtual void moveBack()
     {
-        this.moveBack((float)1);
+        this.moveBack(1);
     }
 
     public virtual void moveBack(float multiplier)
     {
-        transform.position = transform.position + ((float)(-1)) * model.transform.up * Time.deltaTime * moveSpeed * multiplier;
+        transform.position = transform.position + -1 * model.transform.up * Time.deltaTime * moveSpeed * multiplier;
     }
 
     public virtual void moveLeft()
     {
-        this.moveLeft((float)1);
+        this.moveLeft(1);
     }
 
     public virtual void moveLeft(float multiplier)
     {
-        transform.position = transform.position + ((float)(-1)) * model.transform.right * Time.deltaTime * moveSpeed * multiplier;
+        transform.position = transform.position + -1 * model.transform.right * Time.deltaTime * moveSpeed * multiplier;
     }
 
     public virtual void moveRight()
     {
-        this.moveRight((float)1);
+        this.moveRight(1);
     }
 
     public virtual void moveRight(float multiplier)
     {
-        transform.position = transform.position + ((float)1) * model.transform.right * Time.deltaTime * moveSpeed * multiplier;
+        transform.position = transform.position + 1 * model.transform.right * Time.deltaTime * moveSpeed * multiplier;
     }
 
     public virtual void turnRight(float m)
     {
-        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3((float)0, (float)0, Time.deltaTime * turnSpeed * m * (float)(-1));
+        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3(0, 0, Time.deltaTime * turnSpeed * m * -1);
     }
 
     public virtual void turnRight()
     {
-        this.turnRight((float)1);
+        this.turnRight(1);
     }
 
     public virtual void turnLeft(float m)
     {
-        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3((float)0, (float)0, Time.deltaTime * turnSpeed * m * (float)1);
+        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3(0, 0, Time.deltaTime * turnSpeed * m * 1);
     }
 
     public virtual void turnLeft()
     {
-        this.turnLeft((float)1);
+        this.turnLeft(1);
     }
 
     public virtual float distanceToHero()
@@ -102,25 +102,25 @@ public class Monster : MonoBehaviour
         Vector3 relativePos = model.transform.position - hero.model.transform.position;
         // Atan2 gives the angle with 0 along +x; subtracting 90 measures it from +y, and values
         // below 0 are wrapped into 0..360.
-        float angle = (Mathf.Atan2(relativePos.y, relativePos.x) * Mathf.Rad2Deg) - (float)90;
-        if (angle < (float)0)
-            angle += (float)360;
-        float dir = (float)(-1);
+        float angle = (Mathf.Atan2(relativePos.y, relativePos.x) * Mathf.Rad2Deg) - 90;
+        if (angle < 0)
+            angle += 360;
+        float dir = -1;
         // Chooses the turn direction from the sum of current z and 360 minus the target angle,
         // taken mod 360.
-        if ((model.transform.eulerAngles.z + (360 - angle)) % 360 < (float)180)
-            dir = (float)1;
-        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3((float)0, (float)0, Time.deltaTime * turnSpeed * dir * multiplier);
+        if ((model.transform.eulerAngles.z + (360 - angle)) % 360 < 180)
+            dir = 1;
+        model.transform.eulerAngles = model.transform.eulerAngles + new Vector3(0, 0, Time.deltaTime * turnSpeed * dir * multiplier);
     }
 
     public virtual void turnToHero()
     {
-        this.turnToHero((float)1);
+        this.turnToHero(1);
     }
 
     public virtual void Update()
     {
-        this.circlingBehaviour((float)2);
+        this.circlingBehaviour(2);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class Tile : MonoBehaviour
         box = ((BoxCollider)modelObject.AddComponent("BoxCollider"));
         // Setup the box collider to be square, and mark it as a trigger instead of an actual physical object
         box.center = model.transform.position;
-        box.size = new Vector3((float)1, (float)1, (float)1);
+        box.size = new Vector3(1, 1, 1);
         // As a trigger the 1x1x1 box reports overlaps without blocking movement.
         box.isTrigger = true;
         model.init(this);

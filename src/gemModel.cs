@@ -22,13 +22,13 @@ public class gemModel : MonoBehaviour
     {
         clock += Time.deltaTime;
         if (gemType == 1)
-            transform.eulerAngles = new Vector3((float)0, (float)0, 360f * clock);
+            transform.eulerAngles = new Vector3(0, 0, 360f * clock);
 
         if (gemType == 2)
-            transform.localPosition = new Vector3((float)0, 0.2f * Mathf.Sin(5 * clock), (float)0);
+            transform.localPosition = new Vector3(0, 0.2f * Mathf.Sin(5 * clock), 0);
 
         if (gemType == 3)
-            transform.localScale = new Vector3(1 + 0.5f * Mathf.Sin(3 * clock), 1 + 0.5f * Mathf.Sin(3 * clock), (float)1);
+            transform.localScale = new Vector3(1 + 0.5f * Mathf.Sin(3 * clock), 1 + 0.5f * Mathf.Sin(3 * clock), 1);
 
         if (gemType == 4)
             renderer.material.color = new Color(1 + 0.5f * Mathf.Sin(8 * clock), 1 + 0.5f * Mathf.Sin(8 * clock), 1 + 0.5f * Mathf.Sin(8 * clock));
