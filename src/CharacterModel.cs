@@ -67,14 +67,14 @@ public class CharacterModel : MonoBehaviour
                 RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
                 {
                     typeof(CameraMovement)
-                }, typeof(MonoBehaviour)), "rolling", (object)false);
+                }, typeof(MonoBehaviour)), "rolling", false);
                 // Speed and rolling are reset on both the character and the camera; resetting only
                 // one would leave them out of step.
                 speed = 1;
                 RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
                 {
                     typeof(CameraMovement)
-                }, typeof(MonoBehaviour)), "speed", (object)1);
+                }, typeof(MonoBehaviour)), "speed", 1);
             }
         }
         // Key-up is handled before key-down, so a release and press of the same key in one frame
@@ -85,7 +85,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveN", (object)false);
+            }, typeof(MonoBehaviour)), "moveN", false);
         }
         if (Input.GetKeyDown("w"))
         {
@@ -93,7 +93,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveN", (object)true);
+            }, typeof(MonoBehaviour)), "moveN", true);
         }
         if (Input.GetKeyUp("a"))
         {
@@ -101,7 +101,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveW", (object)false);
+            }, typeof(MonoBehaviour)), "moveW", false);
         }
         if (Input.GetKeyDown("a"))
         {
@@ -109,7 +109,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveW", (object)true);
+            }, typeof(MonoBehaviour)), "moveW", true);
         }
         if (Input.GetKeyUp("s"))
         {
@@ -117,7 +117,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveS", (object)false);
+            }, typeof(MonoBehaviour)), "moveS", false);
         }
         if (Input.GetKeyDown("s"))
         {
@@ -125,7 +125,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveS", (object)true);
+            }, typeof(MonoBehaviour)), "moveS", true);
         }
         if (Input.GetKeyUp("d"))
         {
@@ -133,7 +133,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveE", (object)false);
+            }, typeof(MonoBehaviour)), "moveE", false);
         }
         if (Input.GetKeyDown("d"))
         {
@@ -141,7 +141,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "moveE", (object)true);
+            }, typeof(MonoBehaviour)), "moveE", true);
         }
         // E and Q are mutually exclusive: while one turn is held, the other key is ignored on
         // press and on release.
@@ -151,7 +151,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "rotateL", (object)false);
+            }, typeof(MonoBehaviour)), "rotateL", false);
         }
         if (Input.GetKeyDown("e") && !rotateR)
         {
@@ -159,7 +159,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "rotateL", (object)true);
+            }, typeof(MonoBehaviour)), "rotateL", true);
         }
         if (Input.GetKeyUp("q") && !rotateL)
         {
@@ -167,7 +167,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "rotateR", (object)false);
+            }, typeof(MonoBehaviour)), "rotateR", false);
         }
         if (Input.GetKeyDown("q") && !rotateL)
         {
@@ -175,7 +175,7 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "rotateR", (object)true);
+            }, typeof(MonoBehaviour)), "rotateR", true);
         }
         // Only possible while blue is on. Pressing space mid-dash resets rollTimer, extending the
         // dash.
@@ -187,12 +187,12 @@ public class CharacterModel : MonoBehaviour
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "speed", (object)10);
+            }, typeof(MonoBehaviour)), "speed", 10);
             rolling = true;
             RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
             {
                 typeof(CameraMovement)
-            }, typeof(MonoBehaviour)), "rolling", (object)true);
+            }, typeof(MonoBehaviour)), "rolling", true);
             rollTimer = 0;
         }
         // Movement is in local space after rotation, so W always moves along the character's
@@ -259,31 +259,31 @@ public class CharacterModel : MonoBehaviour
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "rotateR", (object)false);
+        }, typeof(MonoBehaviour)), "rotateR", false);
         rotateL = false;
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "rotateL", (object)false);
+        }, typeof(MonoBehaviour)), "rotateL", false);
         moveE = false;
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "moveE", (object)false);
+        }, typeof(MonoBehaviour)), "moveE", false);
         moveW = false;
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "moveW", (object)false);
+        }, typeof(MonoBehaviour)), "moveW", false);
         moveS = false;
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "moveS", (object)false);
+        }, typeof(MonoBehaviour)), "moveS", false);
         moveN = false;
         RuntimeServices.SetProperty(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(Manager, "gameObject"), "GetComponentInChildren", new object[]
         {
             typeof(CameraMovement)
-        }, typeof(MonoBehaviour)), "moveN", (object)false);
+        }, typeof(MonoBehaviour)), "moveN", false);
     }
 }

@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
         Component scriptRef = go.AddComponent("Character");
         scriptRef.transform.parent = characterFolder.transform;
         scriptRef.transform.position = new Vector3(x, y, 0);
-        UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
+        UnityRuntimeServices.Invoke(scriptRef, "init", new object[]
         {
             this
         }, typeof(MonoBehaviour));
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour
         GameObject go = GameObject.CreatePrimitive(PrimitiveType.Quad);
         Component scriptRef = go.AddComponent("ColorCircle");
         scriptRef.transform.parent = colorFolder.transform;
-        UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
+        UnityRuntimeServices.Invoke(scriptRef, "init", new object[]
         {
             color
         }, typeof(MonoBehaviour));
@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour
         Component scriptRef = go.AddComponent("Monster");
         scriptRef.transform.parent = monsterFolder.transform;
         scriptRef.transform.position = new Vector3(x, y, 0);
-        UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
+        UnityRuntimeServices.Invoke(scriptRef, "init", new object[]
         {
             c
         }, typeof(MonoBehaviour));
@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour
         Component scriptRef = go.AddComponent("Weapon");
         // Placed at the stored character, not at c, so the two are assumed to be the same.
         scriptRef.transform.position = character.transform.position;
-        UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
+        UnityRuntimeServices.Invoke(scriptRef, "init", new object[]
         {
             c
         }, typeof(MonoBehaviour));
@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
         GameObject go = new GameObject();
         Component scriptRef = go.AddComponent("Tile");
         scriptRef.transform.position = new Vector3(x, y, 0);
-        UnityRuntimeServices.Invoke(scriptRef, "init", (object[])new object[]
+        UnityRuntimeServices.Invoke(scriptRef, "init", new object[]
         {
             t
         }, typeof(MonoBehaviour));
